@@ -55,17 +55,16 @@ namespace ElbeVan
         private void WindowLoad(object sender, RoutedEventArgs e)
         {
             todayDate.Content = PersianDate();
-            // "H:m" prints hours and minutes without leading zeros, e.g. 9:05 shows as "9:5".
-            todayTime.Content = _now.ToString("H:m");
+            todayTime.Content = _now.ToString("H:mm");
             
             if (Properties.Settings.Default.saveAccount)
             {
                 saveAccount.IsChecked = true;
                 _userName = Properties.Settings.Default.Username;
+                username.Text = _userName;
                 _passWord = UnprotectPassword(Properties.Settings.Default.Passwd);
-                // The field shows ten zeros instead of the saved password; Connect treats exactly
-                // this text as "keep the stored password", so a user whose real password is ten
-                // zeros cannot enter it here.
+                // The field shows ten zeros instead of the saved password; while a saved account
+                // is loaded, Connect treats exactly this text as "keep the stored password".
                 passwd.Password = "0000000000";
             }
             
@@ -79,7 +78,7 @@ namespace ElbeVan
         {
             _now = DateTime.Now;
             todayDate.Content = PersianDate();
-            todayTime.Content = _now.ToString("H:m");
+            todayTime.Content = _now.ToString("H:mm");
 
             UpdateConnectionTime();
         }
@@ -100,8 +99,8 @@ namespace ElbeVan
                 conectionTime.Content = Strings.ConnectedStatus;
                 _usedTime = _conn.usedTime();
                 _usedTraffic = _conn.usedTraffic();
-                usedTraffic.Content = _usedTraffic.ToString("#.##") + " MB";
-                usedTime.Content = _usedTime.Hours + ":" + _usedTime.Minutes + ":" + _usedTime.Seconds;
+                usedTraffic.Content = _usedTraffic.ToString("0.##") + " MB";
+                usedTime.Content = TimeText(_usedTime);
 
                 // The allowance is fetched once per connection, not every second; Disconnect
                 // clears _allowedTraffic to null so the next connected tick fetches it again. Both
@@ -127,9 +126,8 @@ namespace ElbeVan
                 else
                 {
                     // Allowance and usage are both in MB, e.g. allowed "500" with 123.456 used
-                    // shows "376.54 MB". The "#.##" format prints an empty string for exactly
-                    // zero.
-                    remainingTraffic.Content = (double.Parse(_allowedTraffic) - _usedTraffic).ToString("#.##") + " MB";
+                    // shows "376.54 MB".
+                    remainingTraffic.Content = (double.Parse(_allowedTraffic) - _usedTraffic).ToString("0.##") + " MB";
                 }
 
                 if (string.IsNullOrEmpty(_allowedTime))
@@ -142,11 +140,9 @@ namespace ElbeVan
                 }
                 else
                 {
-                    // The allowance is in seconds, e.g. "7200" with 0:30:00 used leaves 1:30:0.
-                    // Only Hours, Minutes and Seconds are shown, so whole days are dropped and
-                    // parts are not zero-padded.
+                    // The allowance is in seconds, e.g. "7200" with 0:30:00 used leaves 1:30:00.
                     var allowedTimeSpan = TimeSpan.FromSeconds(int.Parse(_allowedTime)) - _usedTime;
-                    remainingTime.Content = allowedTimeSpan.Hours + ":" + allowedTimeSpan.Minutes + ":" + allowedTimeSpan.Seconds;
+                    remainingTime.Content = TimeText(allowedTimeSpan);
                 }
             }
             else
@@ -162,6 +158,12 @@ namespace ElbeVan
             }
         }
         
+        // Whole hours, then minutes and seconds with two digits, e.g. 100 hours shows 100:00:00.
+        private static string TimeText(TimeSpan time)
+        {
+            return (int)time.TotalHours + ":" + time.ToString(@"mm\:ss");
+        }
+
         private string PersianDate()
         {
             var persianMonth = new[]
@@ -187,9 +189,9 @@ namespace ElbeVan
             // window can repaint.
             conectionTime.Content = "در حال اتصال";
             _userName = username.Text;
-            // Only replace the remembered password when the user typed something other than the
-            // placeholder set in WindowLoad.
-            if (passwd.Password != "0000000000")
+            // Only keep the remembered password when a saved account was loaded and the field
+            // still holds the placeholder set in WindowLoad.
+            if (passwd.Password != "0000000000" || !Properties.Settings.Default.saveAccount)
                 _passWord = passwd.Password;
             conectionTime.Content = Strings.ConnectingStatus;
             _conn.Username = _userName;
