@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
 using Xunit;
 
 namespace ElbeVan.Tests;
