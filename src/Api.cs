@@ -3,6 +3,7 @@ using System.IO;
 using System.Net;
 using System.Text;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 
 namespace ElbeVan;
 
@@ -39,12 +40,13 @@ internal class Api
             }
             catch (WebException ex)
             {
-                tryColunter = ex.Response is HttpWebResponse errorResponse ? (int)errorResponse.StatusCode : 0;
+                using (ex.Response)
+                    tryColunter = ex.Response is HttpWebResponse errorResponse ? (int)errorResponse.StatusCode : 0;
             }
             if (tryColunter == (int)HttpStatusCode.OK)
             {
-                var sr = new StreamReader(((HttpWebResponse)myReq.GetResponse()).GetResponseStream() ?? throw new InvalidOperationException());
-                return sr.ReadToEnd();
+                using (var sr = new StreamReader(((HttpWebResponse)myReq.GetResponse()).GetResponseStream() ?? throw new InvalidOperationException()))
+                    return sr.ReadToEnd();
             }
             return "-1";
         }
@@ -57,6 +59,12 @@ internal class Api
     public string AllowedTraffic()
     {
         dynamic respone = JsonConvert.DeserializeObject<object>(GetDataFromWeb("getMaxAllowedTrafficAndTime"));
+        // "-1" (the portal refused or is out of reach) is no object: the allowance stays unknown.
+        if (!(respone is JObject))
+        {
+            AllowedTime = null;
+            return null;
+        }
         AllowedTime = respone.AllowedTime == "-1" ? "U" : (string)respone.AllowedTime;
         return respone.AllowedTraffic == "-1" ? "U" : (string)respone.AllowedTraffic;
     }

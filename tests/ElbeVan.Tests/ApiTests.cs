@@ -30,6 +30,11 @@ public class ApiTests : IDisposable
         api = new Api { Username = "guest", Password = "guest" };
         Assert.Equal("U", api.AllowedTraffic());
         Assert.Equal("U", api.AllowedTime);
+
+        // The portal refuses, so the allowance is unknown, and no earlier account's time is left.
+        api.Password = "wrong";
+        Assert.Null(api.AllowedTraffic());
+        Assert.Null(api.AllowedTime);
     }
 
     [Fact]
