@@ -19,33 +19,33 @@ internal class Api
 
     private string GetDataFromWeb(string task)
     {
-        var myReq = (HttpWebRequest)WebRequest.Create(WebPage);
-        var passenger = "task=" + task;
-        passenger = passenger + "&username=" + Uri.EscapeDataString(Username ?? string.Empty);
-        passenger = passenger + "&p=" + Uri.EscapeDataString(Password ?? string.Empty);
+        var request = WebRequest.Create(WebPage);
+        var postData = "task=" + task;
+        postData = postData + "&username=" + Uri.EscapeDataString(Username ?? string.Empty);
+        postData = postData + "&p=" + Uri.EscapeDataString(Password ?? string.Empty);
         try
         {
-            var byteArray = Encoding.ASCII.GetBytes(passenger);
-            myReq.Method = "POST";
-            myReq.ContentType = "application/x-www-form-urlencoded";
-            myReq.ContentLength = byteArray.Length;
-            using (Stream dataStream = myReq.GetRequestStream())
+            var byteArray = Encoding.ASCII.GetBytes(postData);
+            request.Method = "POST";
+            request.ContentType = "application/x-www-form-urlencoded";
+            request.ContentLength = byteArray.Length;
+            using (Stream dataStream = request.GetRequestStream())
             {
                 dataStream.Write(byteArray, 0, byteArray.Length);
             }
-            int tryColunter = 0;
+            int statusCode = 0;
             try
             {
-                tryColunter = (int)((HttpWebResponse)myReq.GetResponse()).StatusCode;
+                statusCode = (int)((HttpWebResponse)request.GetResponse()).StatusCode;
             }
             catch (WebException ex)
             {
                 using (ex.Response)
-                    tryColunter = ex.Response is HttpWebResponse errorResponse ? (int)errorResponse.StatusCode : 0;
+                    statusCode = ex.Response is HttpWebResponse errorResponse ? (int)errorResponse.StatusCode : 0;
             }
-            if (tryColunter == (int)HttpStatusCode.OK)
+            if (statusCode == (int)HttpStatusCode.OK)
             {
-                using (var sr = new StreamReader(((HttpWebResponse)myReq.GetResponse()).GetResponseStream() ?? throw new InvalidOperationException()))
+                using (var sr = new StreamReader(request.GetResponse().GetResponseStream() ?? throw new InvalidOperationException()))
                     return sr.ReadToEnd();
             }
             return "-1";
@@ -58,15 +58,15 @@ internal class Api
 
     public string AllowedTraffic()
     {
-        dynamic respone = JsonConvert.DeserializeObject<object>(GetDataFromWeb("getMaxAllowedTrafficAndTime"));
+        dynamic response = JsonConvert.DeserializeObject<object>(GetDataFromWeb("getMaxAllowedTrafficAndTime"));
         // "-1" (the portal refused or is out of reach) is no object: the allowance stays unknown.
-        if (!(respone is JObject))
+        if (!(response is JObject))
         {
             AllowedTime = null;
             return null;
         }
-        AllowedTime = respone.AllowedTime == "-1" ? "U" : (string)respone.AllowedTime;
-        return respone.AllowedTraffic == "-1" ? "U" : (string)respone.AllowedTraffic;
+        AllowedTime = response.AllowedTime == "-1" ? "U" : (string)response.AllowedTime;
+        return response.AllowedTraffic == "-1" ? "U" : (string)response.AllowedTraffic;
     }
 
     public string UserExist()
