@@ -5,8 +5,6 @@ using System.Text;
 using System.Windows.Threading;
 using System.Windows.Input;
 using System.Windows;
-using System.Windows.Controls;
-using System.Windows.Media.Effects;
 
 namespace ElbeVan
 {
@@ -68,10 +66,10 @@ namespace ElbeVan
                 passwd.Password = "0000000000";
             }
             
-            var timerSecound = new DispatcherTimer();
-            timerSecound.Tick += TimerSecond_Tick; // Everytime timer ticks, TimerSecond_Tick will be called
-            timerSecound.Interval = new TimeSpan(0, 0, 1); //Timer runs every Sec
-            timerSecound.Start(); //Timer Starts
+            var timerSecond = new DispatcherTimer();
+            timerSecond.Tick += TimerSecond_Tick; // Everytime timer ticks, TimerSecond_Tick will be called
+            timerSecond.Interval = new TimeSpan(0, 0, 1); //Timer runs every Sec
+            timerSecond.Start(); //Timer Starts
         }
 
         private void TimerSecond_Tick(object sender, EventArgs e)
